@@ -1,0 +1,10 @@
+	public enum GADBannerSize {
+		/// <summary>
+		/// Starts at 1, so a default-initialised value (0) matches no named size.
+		/// </summary>
+		BANNER =1,
+		SMART_BANNER = 2,
+		FULL_BANNER = 3,
+		LEADERBOARD = 4,
+		MEDIUM_RECTANGLE = 5
+	}

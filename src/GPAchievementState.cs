@@ -1,0 +1,8 @@
+	public enum GPAchievementState {
+		/// <summary>
+		/// UNLOCKED is 0, so a default-initialised value reads as unlocked.
+		/// </summary>
+		STATE_UNLOCKED = 0,
+		STATE_REVEALED = 1,
+		STATE_HIDDEN =2
+	}

@@ -1,0 +1,12 @@
+public enum GP_RTM_ParticipantStatus  {
+	/// <summary>
+	/// Explicit values 0 to 6; NOT_INVITED_YET is 0 and so is the default.
+	/// </summary>
+	STATUS_NOT_INVITED_YET = 0,
+	STATUS_INVITED = 1,
+	STATUS_JOINED = 2,
+	STATUS_DECLINED = 3,
+	STATUS_LEFT = 4,
+	STATUS_FINISHED = 5,
+	STATUS_UNRESPONSIVE = 6
+}

@@ -1,0 +1,10 @@
+public enum GP_TBM_MatchStatus {
+	/// <summary>
+	/// AUTO_MATCHING is 0, which is also the default value.
+	/// </summary>
+	MATCH_STATUS_AUTO_MATCHING = 0,
+	MATCH_STATUS_ACTIVE = 1,
+	MATCH_STATUS_COMPLETE = 2,
+	MATCH_STATUS_EXPIRED = 3,
+	MATCH_STATUS_CANCELED = 4
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Plain int constants, not an enum, so the compiler does not limit slot values to these four.
+/// </summary>
+public static class GoogleCloudSlot
+{
+	public const int SLOT_0 = 0;
+	public const int SLOT_1 = 1;
+	public const int SLOT_2 = 2;
+	public const int SLOT_3 = 3;
+}
