@@ -43,6 +43,7 @@ public class mainController : MonoBehaviour
 		mainCam.aspect = 1.66666666f;
 		Invoke ("Enabler", 3.3f);
 		ShowVideoAds ();
+		ShowRatePopupIfRequired ();
 	}	
 
 	void ShowVideoAds ()

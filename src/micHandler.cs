@@ -87,6 +87,15 @@ public class micHandler : MonoBehaviour
 
 	void Update ()
 	{
+		// Checked every frame, even after termination. It stops mouth updates, shows the loading
+		// sprite and returns to mainScene.
+		if (Input.GetKey(KeyCode.Escape))
+		{
+			NotTerminating = false;
+			showRespectiveMouthOrSelection (9);
+			Application.LoadLevel("mainScene");
+			
+		}
 				if (NotTerminating) {
 
 						if (!audiooo.enabled) {
@@ -151,15 +160,6 @@ public class micHandler : MonoBehaviour
 						else
 							showRespectiveMouthOrSelection(8);
 				}
-		// Checked every frame, even after termination. It stops mouth updates, shows the loading
-		// sprite and returns to mainScene.
-		if (Input.GetKey(KeyCode.Escape))
-		{
-			NotTerminating = false;
-			showRespectiveMouthOrSelection (9);
-			Application.LoadLevel("mainScene");
-			
-		}
 
 
 	}
