@@ -393,8 +393,10 @@ namespace UnityEngine
 				file = name;
 				keys = new Dictionary<string, string> ();
 				if (File.Exists (file))
-					foreach (string line in File.ReadAllLines (file))
-						keys [line.Split ('=') [0]] = line.Substring (line.IndexOf ('=') + 1);
+					foreach (string line in File.ReadAllLines (file)) {
+						string[] pair = line.Split ('=', 2);
+						keys [pair [0]] = pair [1];
+					}
 			}
 			return keys;
 		}

@@ -66,14 +66,9 @@ public class Tests
 		return path;
 	}
 
-	static GameObject Find (string name)
-	{
-		return GameObject.Find (name);
-	}
-
 	static string Label ()
 	{
-		return Find ("MouthNumber").GetComponent<UILabel> ().text;
+		return GameObject.Find ("MouthNumber").GetComponent<UILabel> ().text;
 	}
 
 	int Count (string text)
@@ -136,11 +131,11 @@ public class Tests
 	{
 		Launch ();
 		Example.Command ("click Speaker");
-		Assert.Equal ("soundOff", Find ("Speaker").GetComponent<UISprite> ().spriteName);
+		Assert.Equal ("soundOff", GameObject.Find ("Speaker").GetComponent<UISprite> ().spriteName);
 		Assert.Contains ("isSoundEnable=-1", File.ReadAllText (prefs));
 		Run ();
 		Assert.False (Singleton<GV>.Instance.soundIsEnabled);
-		Assert.Equal ("soundOff", Find ("Speaker").GetComponent<UISprite> ().spriteName);
+		Assert.Equal ("soundOff", GameObject.Find ("Speaker").GetComponent<UISprite> ().spriteName);
 		Example.Command ("click Speaker");
 		Assert.True (Singleton<GV>.Instance.soundIsEnabled);
 		Assert.Contains ("isSoundEnable=1", File.ReadAllText (prefs));
@@ -213,14 +208,14 @@ public class Tests
 	{
 		Launch ();
 		Example.Command ("wait 6.2");
-		Assert.False (Find ("Hand").activeSelf);
+		Assert.False (GameObject.Find ("Hand").activeSelf);
 		Example.Command ("wait 0.2");
-		Assert.True (Find ("Hand").activeSelf);
+		Assert.True (GameObject.Find ("Hand").activeSelf);
 		Example.Command ("wait 2.4");
-		Assert.True (Find ("Hand").activeSelf);
+		Assert.True (GameObject.Find ("Hand").activeSelf);
 		Example.Command ("drag Carousel 50");
 		Example.Command ("wait 5");
-		Assert.False (Find ("Hand").activeSelf);
+		Assert.False (GameObject.Find ("Hand").activeSelf);
 	}
 
 	[Fact]
@@ -228,11 +223,11 @@ public class Tests
 	{
 		Launch ();
 		Example.Command ("wait 0.4");
-		Assert.False (Find ("UI Root").activeSelf);
+		Assert.False (GameObject.Find ("UI Root").activeSelf);
 		Example.Command ("wait 0.2");
-		Assert.True (Find ("UI Root").activeSelf);
+		Assert.True (GameObject.Find ("UI Root").activeSelf);
 		Example.Command ("wait 2");
-		Assert.Equal (-24f, Find ("UI Camera").transform.localPosition.y, 2);
+		Assert.Equal (-24f, GameObject.Find ("UI Camera").transform.localPosition.y, 2);
 	}
 
 	[Theory]
@@ -280,7 +275,7 @@ public class Tests
 	{
 		Launch ();
 		Singleton<GV>.Instance.selectedMouth = 5;
-		Find ("Sprite7").name = "Sprite25";
+		GameObject.Find ("Sprite7").name = "Sprite25";
 		Example.Command ("click Sprite25");
 		Assert.Equal (5, Singleton<GV>.Instance.selectedMouth);
 		Assert.Equal ("talkingScene", Application.loadedLevelName);
