@@ -529,8 +529,8 @@ public class mainController : MonoBehaviour
 			long temp = System.Convert.ToInt64 (PlayerPrefs.GetString ("sysString", currentTime.ToBinary ().ToString ()));
 			System.DateTime oldDate = System.DateTime.FromBinary (temp);
 			System.TimeSpan diffrence = currentTime.Subtract (oldDate);
-			if (diffrence.Days > 7 || diffrence.Milliseconds == 0) {
-				if (diffrence.Milliseconds == 0) {	
+			if (diffrence.Days > 7 || diffrence.Ticks == 0) {
+				if (diffrence.Ticks == 0) {	
 					AndroidRateUsPopUp rateUsPopUp = AndroidRateUsPopUp.Create ("Rate Us", rateText, rateUrl);
 					rateUsPopUp.addEventListener ("complete", OnRatePopUpClose);
 					Time.timeScale = 0.0f;

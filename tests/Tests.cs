@@ -166,7 +166,7 @@ public class Tests
 		Run ();
 		Assert.Single (AndroidPopUp.open);
 		Example.Command ("answer " + answer);
-		// The code takes a difference of 0 ms for no stored date.
+		// The code takes a zero difference for no stored date.
 		System.Threading.Thread.Sleep (10);
 		Run ();
 		Assert.Empty (AndroidPopUp.open);
