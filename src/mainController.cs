@@ -53,9 +53,9 @@ public class mainController : MonoBehaviour
 				Singleton<GV>.Instance.doneWithVideoAds = true;
 				var options = new ShowOptions ();
 				options.pause = true;
-				options.resultCallback = new System.Action<ShowResult> ((ShowResult result) => {
+				options.resultCallback = (ShowResult result) => {
 					Debug.Log (result.ToString ());
-				});
+				};
 				Advertisement.Show (null, options);
 			} else {
 				LeanTween.delayedCall (1f, ShowVideoAds);

@@ -139,7 +139,7 @@ public class micHandler : MonoBehaviour
 			
 						// Divides by the full size, so during the first frames the zeroed slots
 						// pull the mean down.
-						sumArrayMean /= (float)sumArraySize;
+						sumArrayMean /= sumArraySize;
 			
 						// Bands 1 to 6 step 0.162 from 0.39 to 1.2, band 7 runs up to 2.75, and
 						// anything louder is mouth 8.
