@@ -4,7 +4,7 @@ using UnityEngine.Advertisements;
 public class mainController : MonoBehaviour
 {
 
-	Vector3 initialPossition, temp3;
+	Vector3 initialPossition, handPosition;
 	float tempAngle, lastTempAngle;
 	public GameObject sp1, sp2, sp3, sp4, sp5, sp6, sp7, sp8, sp9, sp10, sp11, sp12;
 	public GameObject sp13, sp14, sp15, sp16, sp17, sp18, sp19, sp20, sp21, sp22, sp23, sp24;
@@ -25,8 +25,7 @@ public class mainController : MonoBehaviour
 		} else {
 			Debug.Log ("Platform not supported");
 		}
-		int temp = PlayerPrefs.GetInt ("isSoundEnable", 1);
-		if (temp == -1) {
+		if (PlayerPrefs.GetInt ("isSoundEnable", 1) == -1) {
 			Singleton<GV>.Instance.soundIsEnabled = false;
 		} else {
 			Singleton<GV>.Instance.soundIsEnabled = true;
@@ -505,11 +504,10 @@ public class mainController : MonoBehaviour
 
 	void HandAnim1 ()
 	{
-		int temp = PlayerPrefs.GetInt ("DraggingDone", -1);
-		if (temp == -1) {
-			temp3 = hand.transform.localPosition;
-			temp3.x = -77;
-			hand.transform.localPosition = temp3;
+		if (PlayerPrefs.GetInt ("DraggingDone", -1) == -1) {
+			handPosition = hand.transform.localPosition;
+			handPosition.x = -77;
+			hand.transform.localPosition = handPosition;
 			hand.SetActive (true);
 			LeanTween.moveLocalX (hand, 77, 1.2f).setOnComplete (HandAnim2);
 		}
@@ -526,8 +524,7 @@ public class mainController : MonoBehaviour
 		if (!Singleton<GV>.Instance.popupInProgress) {
 			Singleton<GV>.Instance.popupInProgress = true;
 			System.DateTime currentTime = System.DateTime.Now;
-			long temp = System.Convert.ToInt64 (PlayerPrefs.GetString ("sysString", currentTime.ToBinary ().ToString ()));
-			System.DateTime oldDate = System.DateTime.FromBinary (temp);
+			System.DateTime oldDate = System.DateTime.FromBinary (System.Convert.ToInt64 (PlayerPrefs.GetString ("sysString", currentTime.ToBinary ().ToString ())));
 			System.TimeSpan diffrence = currentTime.Subtract (oldDate);
 			if (diffrence.Days > 7 || diffrence.Ticks == 0) {
 				if (diffrence.Ticks == 0) {	
